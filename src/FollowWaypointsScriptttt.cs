@@ -1,0 +1,82 @@
+using UnityEngine;
+
+/// <summary>
+/// Same walker as FollowWaypointsScript, but it follows "Waypoints4" and has a different low-level
+/// speed.
+/// </summary>
+public class FollowWaypointsScriptttt : MonoBehaviour {
+	public float movementSpeed = 3.0f;
+	private int _targetWaypoint;
+	private Transform _waypoints;
+	// Use this for initialization
+	void Start () {
+		_waypoints = GameObject.Find ("Waypoints4").transform;
+		// Only the final if/else matters because it always assigns. Below level 8 the speed is 60,
+		// and from level 8 it is 50.
+		if (PlayerPrefs.GetInt ("Level") >= 2) {
+						movementSpeed = 35.0f;
+				}
+
+				if (PlayerPrefs.GetInt ("Level") >= 4) {
+						movementSpeed = 40.0f;
+				}
+
+				if (PlayerPrefs.GetInt ("Level") >= 6) {
+						movementSpeed = 45.0f;
+				}
+
+				if (PlayerPrefs.GetInt ("Level") >= 8) {
+						movementSpeed = 50.0f;
+				}
+				else {
+						movementSpeed = 60.0f;
+				}
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	/// <summary>
+	/// Force is added per physics step.
+	/// </summary>
+	void FixedUpdate ()
+	{
+		handleWalkWaypoints ();
+	}
+	
+	void handleWalkWaypoints ()
+	{
+		Transform targetWaypoint = _waypoints.GetChild (_targetWaypoint);
+		
+		Vector3 moveDirection = targetWaypoint.position - transform.position;
+		Vector3 velocity = Vector3.Normalize (moveDirection);
+		
+		float dist = moveDirection.magnitude;
+		
+		// The minus 90 degrees turns the sprite's up axis toward the target.
+		float angle = Mathf.Atan2 (moveDirection.y, moveDirection.x) * Mathf.Rad2Deg - 90f;
+		
+		// Arrival means closer than one unit. The walker advances without a push, and after the
+		// last child it no longer pushes or turns.
+		if (dist < 1) {
+			if (_targetWaypoint + 1 < _waypoints.childCount) {
+				_targetWaypoint++;	
+				
+			}
+			else // Reached last waypoint
+			{
+				return;	
+			}				
+		} else {
+			
+			rigidbody.AddForce (new Vector3(velocity.x,velocity.y,0f)*movementSpeed);	
+			
+		}	
+		
+		transform.rotation = Quaternion.Euler (0f, 0f, angle);		
+	}
+
+	
+}
