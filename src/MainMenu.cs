@@ -30,12 +30,13 @@ public class MainMenu : MonoBehaviour {
 				
 		PlayerPrefs.SetInt("Vehicle",1);
 	
-		// Runs on first launch only. It turns sound on once, and after that the stored volume
-		// choice is kept.
+		// Runs on first launch only. It turns sound on and unlocks level 1 once, and after that
+		// the stored volume choice is kept.
 		if(PlayerPrefs.GetInt ("start") != 1)
 		{
 			PlayerPrefs.SetInt ("volume", 1);
 			PlayerPrefs.SetInt ("start", 1);
+			PlayerPrefs.SetInt ("UnlockedLevel", 1);
 		}
 	}
 	
@@ -108,6 +109,9 @@ public class MainMenu : MonoBehaviour {
 		} else if (mhit.collider.name == "Transparent") 
 		{
 			settings.SetActive(false); 
+		} else if (mhit.collider.name == "settingsbtn") 
+		{
+			settings.SetActive(true); 
 		}
 		
 		
