@@ -59,7 +59,7 @@ public static class Example {
 		if (scene == "Main Menu")
 			MainMenuScene ();
 		else if (scene == "Level Selection")
-			return;
+			LevelSelectionScene ();
 		else if (scene == "Game Over")
 			GameOverScene ();
 		else if (scene.StartsWith ("Level"))
@@ -74,6 +74,7 @@ public static class Example {
 		m.playButton = Button ("playButton", 0, 2);
 		m.moreappsButton = Button ("moreappsButton", -2, -3);
 		m.feedbackButton = Button ("feedbackButton", 2, -3);
+		Button ("settingsbtn", 2.5f, 5.5f);
 		// The panel is in front of the menu; its backdrop is behind its other children.
 		m.settings = Make ("settings", 0, 0, -1);
 		Button ("Transparent", 0, 0, -0.5f, m.settings, 8, 12);
@@ -81,6 +82,12 @@ public static class Example {
 		Button ("on", -1, 1, -1, m.settings);
 		Button ("stering", 1, 1, -1, m.settings);
 		Button ("tilt", 1, 1, -1, m.settings).SetActive (false);
+	}
+
+	static void LevelSelectionScene () {
+		Make ("LevelSelection", 0, 0).AddComponent<LevelSelection> ();
+		for (int i = 0; i < 15; i++)
+			Button ("Level" + (i + 1), i % 3 * 2 - 2, 4 - i / 3 * 2);
 	}
 
 	static void LevelScene () {
