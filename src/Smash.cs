@@ -39,6 +39,9 @@ public class Smash : MonoBehaviour {
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
+				// One roll per tap, so every smash adds its own points. Random.Range's upper bound
+				// is exclusive, so 50 to 149.
+				random = Random.Range(50,150);
 				if(hit.collider.tag == "ant1")
 				{
 
@@ -52,10 +55,6 @@ public class Smash : MonoBehaviour {
 					Ant1animator = hit.collider.gameObject.GetComponent<Animator>();
 					Ant1animator.enabled = false;
 					totalkill--;
-					// Only ant1 rolls a new value; ant2, ant3 and the bee add whatever the last
-					// ant1 roll left, which is 0 before any ant1 is hit. Range.Range's upper bound
-					// is exclusive, so 50 to 149.
-					random = Random.Range(50,150);
 					PlayerPrefs.SetInt("score",PlayerPrefs.GetInt("score") + random);
 					scoreText.text = "Score: " + PlayerPrefs.GetInt("score").ToString();
 					// The one-second delay keeps the squashed sprite visible before removal;
@@ -131,6 +130,7 @@ public class Smash : MonoBehaviour {
 				{
 					btnmain.SetActive (true);
 					AdMob.showInterstitial();
+					Time.timeScale = 1.0F;
 					Application.LoadLevel ("Main Menu");
 					btnresume.SetActive (true);
 				}
