@@ -7,7 +7,7 @@ public class LevelTests {
 	}
 
 	// Runs frames until the prefab's first clone is in the scene.
-	static GameObject Spawned (string prefab) {
+	internal static GameObject Spawned (string prefab) {
 		for (int frame = 0; frame < 500 && GameObject.Find (prefab + "(Clone)") == null; frame++)
 			Engine.Frame ();
 		return GameObject.Find (prefab + "(Clone)");

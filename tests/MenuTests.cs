@@ -22,7 +22,7 @@ public class MenuTests {
 		return printed.ToString ();
 	}
 
-	static bool Shown (string name) {
+	internal static bool Shown (string name) {
 		return GameObject.Find (name) != null;
 	}
 
