@@ -1,11 +1,8 @@
 using UnityEngine;
 using Xunit;
+using static MenuTests;
 
 public class GameOverTests {
-	static bool Shown (string name) {
-		return MenuTests.Shown (name);
-	}
-
 	static string Text (string name) {
 		return GameObject.Find (name).GetComponent<TextMesh> ().text;
 	}
@@ -21,7 +18,7 @@ public class GameOverTests {
 
 	[Fact]
 	public void AWonLevelUnlocksTheNextAndShowsItsResults () {
-		MenuTests.Run ("tap playButton", "tap Level1");
+		Run ("tap playButton", "tap Level1");
 		PlayerPrefs.SetInt ("batterypower1", 5);
 		PlayerPrefs.SetInt ("volume", 0);
 		PlayerPrefs.SetInt ("totalmoney", 100);
@@ -48,7 +45,7 @@ public class GameOverTests {
 
 	[Fact]
 	public void EachResultShowsItsPanelAndOnlyBeatingTheHighestUnlockedLevelUnlocksOne () {
-		MenuTests.Run ();
+		Run ();
 		Over ("Crash", 1, 1);
 		Assert.True (Shown ("crash") && Shown ("restartButton") && !Shown ("levelComplete"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("UnlockedLevel"));
@@ -62,7 +59,7 @@ public class GameOverTests {
 
 	[Fact]
 	public void ButtonsRestartGoOnOrLeaveAndTheRateDialogMovesDown () {
-		MenuTests.Run ();
+		Run ();
 		Over ("Crash", 3, 3);
 		Example.Command ("tap restartButton");
 		Assert.Equal ("Level3", Application.loadedLevelName);

@@ -1,9 +1,10 @@
 using UnityEngine;
 using Xunit;
+using static MenuTests;
 
 public class LevelTests {
 	static void StartLevel () {
-		MenuTests.Run ("tap playButton", "tap Level1");
+		Run ("tap playButton", "tap Level1");
 	}
 
 	// Runs frames until the prefab's first clone is in the scene.
@@ -118,7 +119,7 @@ public class LevelTests {
 		GameObject ant = Spawned ("Ant1");
 		Example.Command ("tap pausebtn");
 		Assert.Equal (0f, Time.timeScale);
-		Assert.True (GameObject.Find ("resumebtn") != null && GameObject.Find ("mainbtn") != null);
+		Assert.True (Shown ("resumebtn") && Shown ("mainbtn"));
 		Vector3 frozen = ant.transform.position;
 		Example.Command ("wait 2");
 		Assert.Equal (frozen, ant.transform.position);
@@ -126,7 +127,7 @@ public class LevelTests {
 		Example.Command ("tap resumebtn");
 		Example.Command ("wait 0.5");
 		Assert.NotEqual (frozen, ant.transform.position);
-		Assert.Null (GameObject.Find ("mainbtn"));
+		Assert.False (Shown ("mainbtn"));
 
 		Example.Command ("tap pausebtn");
 		Example.Command ("tap mainbtn");
