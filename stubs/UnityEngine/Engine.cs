@@ -133,10 +133,11 @@ namespace UnityEngine {
 				foreach (Collider b in colliders)
 					if (a != b && a.rigidbody != null) {
 						KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider> (a, b);
-						bool was = touching.Contains (pair) || touching.Contains (new KeyValuePair<Collider, Collider> (b, a));
+						KeyValuePair<Collider, Collider> reverse = new KeyValuePair<Collider, Collider> (b, a);
+						bool was = touching.Contains (pair) || touching.Contains (reverse);
 						if (!a.Overlaps (b)) {
 							touching.Remove (pair);
-							touching.Remove (new KeyValuePair<Collider, Collider> (b, a));
+							touching.Remove (reverse);
 						} else if (!was) {
 							touching.Add (pair);
 							Collide (a.gameObject, b.gameObject);
