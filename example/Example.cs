@@ -114,6 +114,11 @@ public static class Example {
 		g.Ant2 = Insect<FollowWaypointsScriptt> ("Ant2", "ant2");
 		g.Ant3 = Insect<FollowWaypointsScripttt> ("Ant3", "ant3");
 		g.Bee = Insect<FollowWaypointsScriptttt> ("Bee", "bee");
+		// The speed set on the prefabs, which level 1 keeps; from level 2 the walkers set their own.
+		g.Ant1.GetComponent<FollowWaypointsScript> ().movementSpeed = 30;
+		g.Ant2.GetComponent<FollowWaypointsScriptt> ().movementSpeed = 30;
+		g.Ant3.GetComponent<FollowWaypointsScripttt> ().movementSpeed = 30;
+		g.Bee.GetComponent<FollowWaypointsScriptttt> ().movementSpeed = 30;
 		g.Ant1Start = 1;
 		g.Ant1End = 3;
 		g.Ant2Start = 2;

@@ -14,8 +14,8 @@ public class FollowWaypointsScript : MonoBehaviour {
 	void Start () {
 		_waypoints = GameObject.Find ("Waypoints").transform;
 		
-				// These checks run in order and each one overwrites the last. The final if/else
-				// always wins, so below level 8 the speed is 55 and from level 8 on it is 50.
+				// These checks run in order and each one overwrites the last, so the highest level
+				// reached decides. Level 1 keeps the speed set on the prefab.
 				if (PlayerPrefs.GetInt ("Level") >= 2) {
 						movementSpeed = 35.0f;
 				}
@@ -30,8 +30,6 @@ public class FollowWaypointsScript : MonoBehaviour {
 		
 				if (PlayerPrefs.GetInt ("Level") >= 8) {
 						movementSpeed = 50.0f;
-				} else {
-						movementSpeed = 55.0f;
 				}
 	}
 	

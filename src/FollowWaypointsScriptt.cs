@@ -12,8 +12,8 @@ public class FollowWaypointsScriptt : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		_waypoints = GameObject.Find ("Waypoints2").transform;
-		// Each check overwrites the previous one, so only the last if/else decides. Levels below 8
-		// get a speed of 55 and level 8 and up get 50.
+		// Each check overwrites the previous one, so the highest level reached decides. Level 1
+		// keeps the speed set on the prefab.
 		if (PlayerPrefs.GetInt ("Level") >= 2) {
 			movementSpeed = 35.0f;
 		}
@@ -28,9 +28,6 @@ public class FollowWaypointsScriptt : MonoBehaviour {
 		
 		if (PlayerPrefs.GetInt ("Level") >= 8) {
 			movementSpeed = 50.0f;
-		}
-		else {
-			movementSpeed = 55.0f;
 		}
 
 	}

@@ -10,8 +10,8 @@ public class FollowWaypointsScripttt : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		_waypoints = GameObject.Find ("Waypoints3").transform;
-		// The last if/else overrides everything above it. Below level 8 the speed ends at 55, and
-		// from level 8 it ends at 50.
+		// Each check overwrites the one above it, so the highest level reached decides. Level 1
+		// keeps the speed set on the prefab.
 		if (PlayerPrefs.GetInt ("Level") >= 2) {
 			movementSpeed = 35.0f;
 		}
@@ -27,9 +27,6 @@ public class FollowWaypointsScripttt : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("Level") >= 8) {
 			movementSpeed = 50.0f;
 		}
-		else {
-			movementSpeed = 55.0f;
-				}
 
 	}
 	

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Same walker as FollowWaypointsScript, but it follows "Waypoints4" and has a different low-level
-/// speed.
+/// Same walker as FollowWaypointsScript, but it follows the children of "Waypoints4".
 /// </summary>
 public class FollowWaypointsScriptttt : MonoBehaviour {
 	public float movementSpeed = 3.0f;
@@ -11,8 +10,8 @@ public class FollowWaypointsScriptttt : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		_waypoints = GameObject.Find ("Waypoints4").transform;
-		// Only the final if/else matters because it always assigns. Below level 8 the speed is 60,
-		// and from level 8 it is 50.
+		// Each check overwrites the one above it, so the highest level reached decides. Level 1
+		// keeps the speed set on the prefab.
 		if (PlayerPrefs.GetInt ("Level") >= 2) {
 						movementSpeed = 35.0f;
 				}
@@ -27,9 +26,6 @@ public class FollowWaypointsScriptttt : MonoBehaviour {
 
 				if (PlayerPrefs.GetInt ("Level") >= 8) {
 						movementSpeed = 50.0f;
-				}
-				else {
-						movementSpeed = 60.0f;
 				}
 
 	}

@@ -45,15 +45,25 @@ public class LevelTests {
 		}
 		// Past its first point, so it has moved on to the next.
 		Assert.InRange (firstAnt.transform.position.y, -10f, 3f);
-		Assert.Equal (55f, firstAnt.GetComponent<FollowWaypointsScript> ().movementSpeed);
-		Assert.Equal (60f, GameObject.Find ("Bee(Clone)").GetComponent<FollowWaypointsScriptttt> ().movementSpeed);
+		// Level 1 keeps the prefabs' speed; later levels go faster step by step.
+		GenerateAnts spawner = GameObject.Find ("GenerateAnts").GetComponent<GenerateAnts> ();
+		Assert.Equal (spawner.Ant1.GetComponent<FollowWaypointsScript> ().movementSpeed, firstAnt.GetComponent<FollowWaypointsScript> ().movementSpeed);
+		Assert.Equal (spawner.Bee.GetComponent<FollowWaypointsScriptttt> ().movementSpeed, GameObject.Find ("Bee(Clone)").GetComponent<FollowWaypointsScriptttt> ().movementSpeed);
 
-		PlayerPrefs.SetInt ("Level", 8);
-		Application.LoadLevel ("Level8");
-		Engine.Frame ();
-		GameObject levelEightAnt = Spawned ("Ant1");
-		Engine.Frame ();
-		Assert.Equal (50f, levelEightAnt.GetComponent<FollowWaypointsScript> ().movementSpeed);
+		foreach (int level in new[] { 4, 8 }) {
+			PlayerPrefs.SetInt ("Level", level);
+			Application.LoadLevel ("Level" + level);
+			Engine.Frame ();
+			GameObject[] insects = { Spawned ("Ant1"), Spawned ("Ant2"), Spawned ("Ant3"), Spawned ("Bee") };
+			Engine.Frame ();
+			float[] speeds = {
+				insects [0].GetComponent<FollowWaypointsScript> ().movementSpeed,
+				insects [1].GetComponent<FollowWaypointsScriptt> ().movementSpeed,
+				insects [2].GetComponent<FollowWaypointsScripttt> ().movementSpeed,
+				insects [3].GetComponent<FollowWaypointsScriptttt> ().movementSpeed
+			};
+			Assert.All (speeds, speed => Assert.Equal (level == 4 ? 40f : 50f, speed));
+		}
 	}
 
 	[Fact]
