@@ -46,8 +46,6 @@ public class GameOver : MonoBehaviour {
 		PlayerPrefs.SetInt("batterypower2",0);
 		PlayerPrefs.SetInt("batterypowerused3",1);
 		PlayerPrefs.SetInt("batterypower3",0);
-		// RateUs is written here, before the check further down reads it.
-		PlayerPrefs.SetInt("RateUs",1);
 		
 		if(PlayerPrefs.GetString("GameOver") == "TimeUp")
 		{

@@ -72,9 +72,8 @@ public class GameOverTests {
 		Assert.Equal ("Main Menu", Application.loadedLevelName);
 
 		Over ("LevelComplete", 1, 1);
-		PlayerPrefs.SetInt ("RateUs", 0);
 		Transform dialog = GameObject.Find ("dialog").transform;
-		dialog.position = new Vector3 (0, 0, 0);
+		Example.Command ("wait 1");
 		Example.Command ("tap dialogNoButton");
 		Assert.Equal (0, PlayerPrefs.GetInt ("RateUs"));
 		Example.Command ("wait 0.5");
