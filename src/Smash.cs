@@ -99,13 +99,11 @@ public class Smash : MonoBehaviour {
 					Ant1spriterander = hit.collider.gameObject.GetComponent<SpriteRenderer>();
 					Ant1spriterander.sprite = BeeSmash;
 					PlayerPrefs.SetString("GameOver","Crash");
-					// LoadLevel takes effect after this frame, so the lines below still run and
-					// the bee adds points to the score.
+					// LoadLevel takes effect after this frame, so the lines below still run; the
+					// bee is no kill and adds no points.
 					Application.LoadLevel("Game Over");
 					Ant1animator = hit.collider.gameObject.GetComponent<Animator>();
 					Ant1animator.enabled = false;
-					totalkill--;
-					PlayerPrefs.SetInt("score",PlayerPrefs.GetInt("score") + random);
 					scoreText.text = "Score: " + PlayerPrefs.GetInt("score").ToString();
 					Destroy(hit.collider.gameObject,1);
 
