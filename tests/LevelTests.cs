@@ -44,6 +44,7 @@ public class LevelTests {
 			Assert.Equal (Mathf.Atan2 (toPoint.y, toPoint.x) * Mathf.Rad2Deg - 90, insect.transform.rotation.eulerAngles.z, 2);
 		}
 		// Past its first point, so it has moved on to the next.
+		Example.Command ("wait 3");
 		Assert.InRange (firstAnt.transform.position.y, -10f, 3f);
 		// Level 1 keeps the prefabs' speed; later levels go faster step by step.
 		GenerateAnts spawner = GameObject.Find ("GenerateAnts").GetComponent<GenerateAnts> ();
