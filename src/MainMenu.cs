@@ -23,8 +23,7 @@ public class MainMenu : MonoBehaviour {
 	{
 		AdNetwork.loadAdNetwork();
 		AdMob.showInterstitial ();
-		// A value of -1 is SleepTimeout.NeverSleep, which keeps the screen on.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		settings.SetActive(false);
 		PlayerPrefs.SetInt("check",0);
 				

@@ -161,6 +161,10 @@ namespace UnityEngine {
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public static class Time {
 		public static float deltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1;
