@@ -95,7 +95,7 @@ public class GameOver : MonoBehaviour {
 		PlayerPrefs.SetInt ("totalmoney", PlayerPrefs.GetInt ("totalmoney") + PlayerPrefs.GetInt ("Earning"));
 		// The int cast truncates the sum. For example, distance 2.53 and 3 close calls give 50.6 +
 		// 60 = 110.6, which adds 110.
-		totalEarning = (int) PlayerPrefs.GetInt ("TotalEarning") + (int) (PlayerPrefs.GetFloat("distance") * 20 + PlayerPrefs.GetInt("closecalls") * 20);
+		totalEarning = PlayerPrefs.GetInt ("TotalEarning") + (int) (PlayerPrefs.GetFloat("distance") * 20 + PlayerPrefs.GetInt("closecalls") * 20);
 		PlayerPrefs.SetInt("TotalEarning", totalEarning);		
 		
 		levelTxt.transform.GetComponent<TextMesh>().text = "Level : "+PlayerPrefs.GetInt("Level");
