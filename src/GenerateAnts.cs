@@ -50,24 +50,24 @@ public class GenerateAnts : MonoBehaviour {
 		{	
 			// Spawns just above the view at y 6.4, at a random x within plus or minus 2.14. Ant3
 			// and the bee use 2.31.
-			float z=Random.Range (-2.14f, 2.14f);
-			Instantiate (Ant1, new Vector3 (z, 6.4f, 0), Quaternion.identity);
+			float x=Random.Range (-2.14f, 2.14f);
+			Instantiate (Ant1, new Vector3 (x, 6.4f, 0), Quaternion.identity);
 			Ant1.transform.position = Vector2.MoveTowards(currentpos,targetpos,5.2f);	
 			
 			}
 	void Ant2Func()
 	{	
-		float z=Random.Range (-2.14f, 2.14f);
-		Instantiate (Ant2, new Vector3 (z, 6.4f, 0), Quaternion.identity);
+		float x=Random.Range (-2.14f, 2.14f);
+		Instantiate (Ant2, new Vector3 (x, 6.4f, 0), Quaternion.identity);
 	}
 	void Ant3Func()
 	{	
-		float z=Random.Range (-2.31f, 2.31f);
-		Instantiate (Ant3, new Vector3 (z, 6.4f, 0), Quaternion.identity);
+		float x=Random.Range (-2.31f, 2.31f);
+		Instantiate (Ant3, new Vector3 (x, 6.4f, 0), Quaternion.identity);
 	}
 	void BeeFunc()
 	{	
-		float z=Random.Range (-2.31f, 2.31f);
-		Instantiate (Bee, new Vector3 (z, 6.4f, 0), Quaternion.identity);
+		float x=Random.Range (-2.31f, 2.31f);
+		Instantiate (Bee, new Vector3 (x, 6.4f, 0), Quaternion.identity);
 	}
 }
