@@ -27,7 +27,7 @@ public class DestroyAnts : MonoBehaviour {
 				}
 				// Runs every frame while life is at or below zero, so it must stay the last check.
 				// The "Crash" value picks the crash panel in the Game Over scene.
-				if(life<=0||life==0)
+				if(life<=0)
 				{
 					life3sprite.SetActive(false);
 					

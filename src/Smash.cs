@@ -30,7 +30,7 @@ public class Smash : MonoBehaviour {
 	void Update () {
 		// Runs every frame before input is read, so the level-complete check fires as soon as the
 		// kill count reaches zero or below, including when it starts at zero.
-		if( totalkill <= 0 || totalkill == 0)
+		if( totalkill <= 0)
 		{
 			PlayerPrefs.SetString("GameOver","LevelComplete");
 			Application.LoadLevel("Game Over");
