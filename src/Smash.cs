@@ -48,8 +48,7 @@ public class Smash : MonoBehaviour {
 					Debug.Log("AntSmash clicked");
 					print("AntSmash");
 					audio.PlayOneShot(Crush);
-					FollowWaypointsScript sc =  hit.collider.gameObject.GetComponent<FollowWaypointsScript>();
-					sc.movementSpeed = 0;
+					hit.collider.gameObject.GetComponent<FollowWaypointsScript>().movementSpeed = 0;
 					Ant1spriterander = hit.collider.gameObject.GetComponent<SpriteRenderer>();
 					Ant1spriterander.sprite = Ant1Smash;
 					Ant1animator = hit.collider.gameObject.GetComponent<Animator>();
@@ -65,8 +64,7 @@ public class Smash : MonoBehaviour {
 				if(hit.collider.tag == "ant2")
 				{
 					audio.PlayOneShot(Crush);
-					FollowWaypointsScriptt sc1 =  hit.collider.gameObject.GetComponent<FollowWaypointsScriptt>();
-					sc1.movementSpeed = 0;
+					hit.collider.gameObject.GetComponent<FollowWaypointsScriptt>().movementSpeed = 0;
 					Ant2spriterander = hit.collider.gameObject.GetComponent<SpriteRenderer>();
 					Ant2spriterander.sprite = Ant2Smash;
 					Ant2animator = hit.collider.gameObject.GetComponent<Animator>();
@@ -79,8 +77,7 @@ public class Smash : MonoBehaviour {
 				if(hit.collider.tag == "ant3")
 				{
 					audio.PlayOneShot(Crush);
-					FollowWaypointsScripttt sc2 =  hit.collider.gameObject.GetComponent<FollowWaypointsScripttt>();
-					sc2.movementSpeed = 0;
+					hit.collider.gameObject.GetComponent<FollowWaypointsScripttt>().movementSpeed = 0;
 					Ant3spriterander = hit.collider.gameObject.GetComponent<SpriteRenderer>();
 					Ant3spriterander.sprite = Ant3Smash;
 					Ant3animator = hit.collider.gameObject.GetComponent<Animator>();
@@ -94,8 +91,7 @@ public class Smash : MonoBehaviour {
 				if(hit.collider.tag == "bee")
 				{
 					audio.PlayOneShot(BeeCrash);
-					FollowWaypointsScriptttt sc3 =  hit.collider.gameObject.GetComponent<FollowWaypointsScriptttt>();
-					sc3.movementSpeed = 0;
+					hit.collider.gameObject.GetComponent<FollowWaypointsScriptttt>().movementSpeed = 0;
 					Ant1spriterander = hit.collider.gameObject.GetComponent<SpriteRenderer>();
 					Ant1spriterander.sprite = BeeSmash;
 					PlayerPrefs.SetString("GameOver","Crash");
