@@ -92,14 +92,14 @@ public class Smash : MonoBehaviour {
 				{
 					audio.PlayOneShot(BeeCrash);
 					hit.collider.gameObject.GetComponent<FollowWaypointsScriptttt>().movementSpeed = 0;
-					Ant1spriterander = hit.collider.gameObject.GetComponent<SpriteRenderer>();
-					Ant1spriterander.sprite = BeeSmash;
+					Beespriterander = hit.collider.gameObject.GetComponent<SpriteRenderer>();
+					Beespriterander.sprite = BeeSmash;
 					PlayerPrefs.SetString("GameOver","Crash");
 					// LoadLevel takes effect after this frame, so the lines below still run; the
 					// bee is no kill and adds no points.
 					Application.LoadLevel("Game Over");
-					Ant1animator = hit.collider.gameObject.GetComponent<Animator>();
-					Ant1animator.enabled = false;
+					Beeanimator = hit.collider.gameObject.GetComponent<Animator>();
+					Beeanimator.enabled = false;
 					scoreText.text = "Score: " + PlayerPrefs.GetInt("score").ToString();
 					Destroy(hit.collider.gameObject,1);
 
